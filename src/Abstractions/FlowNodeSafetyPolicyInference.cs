@@ -46,8 +46,7 @@ public static class FlowNodeSafetyPolicyInference
         // Required is checked first, so a name containing "Process" makes even a Control or Data
         // node Required.
         if (group == FlowNodeGroup.Motion ||
-            group == FlowNodeGroup.ProcessControl ||
-            group == FlowNodeGroup.ProcessJob ||
+            group == FlowNodeGroup.ProcessChamber ||
             ContainsAny(nodeType, "Process", "制程", "工艺"))
         {
             return FlowNodeSafetyPolicy.Required;

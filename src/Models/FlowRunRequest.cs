@@ -27,7 +27,7 @@ public sealed record FlowRunRequest
     /// comparer.
     /// </summary>
     public IReadOnlyDictionary<string, object?> Inputs { get; init; } = new Dictionary<string, object?>(StringComparer.OrdinalIgnoreCase);
-    public FlowBatchExecutionMode BatchMode { get; init; } = FlowBatchExecutionMode.Default;
+    public FlowBatchExecutionMode BatchMode { get; init; } = FlowBatchExecutionMode.Sequential;
     public Guid? StartNodeId { get; init; }
 
     /// <summary>

@@ -1,0 +1,10 @@
+namespace BRAVANIA.Equipment.Capabilities;
+
+/// <summary>设备命令结果的种类。</summary>
+public enum EqpCommandStatus
+{
+    Succeeded,
+    Cancelled,
+    Rejected,
+    Faulted
+}
