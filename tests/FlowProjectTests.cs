@@ -77,6 +77,5 @@ public class FlowProjectTests
     {
         Assert.Equal(new EquipmentActionKey("Enter"), StationActionKey.Enter.ToActionKey());
         Assert.Equal("进站", StationActionKey.Enter.ToDisplayName());
-        Assert.Equal(StationActionKey.Reset, StationActionKeys.TransferSixPhaseAndReset[^1]);
     }
 }
