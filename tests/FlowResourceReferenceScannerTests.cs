@@ -22,6 +22,7 @@ public class FlowResourceReferenceScannerTests
         var node = new FlowNodeData { NodeType = "PlcRead" };
         node.Parameters["Speed"] = ResourceValue.Of(Speed);
         node.Parameters["Json"] = JObject.Parse(Json(Door));
+        node.Parameters["Nested"] = new JObject { ["Text"] = Json(Counter) };
         node.Parameters["Text"] = $"[{Json(Counter)}]";
         node.Parameters["Items"] = new List<object> { new PlcReadBindingItem { Target = ResourceValue.Of(Speed) } };
         node.Parameters["Auto"] = ResourceValue.Of(Auto);
@@ -42,6 +43,7 @@ public class FlowResourceReferenceScannerTests
             {
                 new FlowResourceReference(Speed, prefix + "Speed"),
                 new FlowResourceReference(Door, prefix + "Json"),
+                new FlowResourceReference(Counter, prefix + "Nested.Text"),
                 new FlowResourceReference(Counter, prefix + "Text[0]"),
                 new FlowResourceReference(Speed, prefix + "Items[0].Target"),
                 new FlowResourceReference(Auto, prefix + "Auto"),
@@ -66,7 +68,8 @@ public class FlowResourceReferenceScannerTests
 
         var changed = new FlowResourceReferenceScanner().RebindResourceReferences(flow, replacements);
 
-        Assert.Equal(3, changed);
+        Assert.Equal(4, changed);
+        Assert.Equal(Json(newCounter), (string)((JObject)node.Parameters["Nested"]!)["Text"]!);
         Assert.Equal(newSpeed, ((ResourceValue)node.Parameters["Speed"]!).Ref);
         Assert.Equal($"[{Json(newCounter)}]", node.Parameters["Text"]);
         Assert.Equal(newSpeed, ((PlcReadBindingItem)((List<object>)node.Parameters["Items"]!)[0]).Target.Ref);

@@ -58,6 +58,17 @@ public class NodeParameterBinderTests
     }
 
     [Fact]
+    public void SaveKeepsStoredParametersOfAnUnregisteredNodeType()
+    {
+        var data = new FlowNodeData { NodeType = "Plugin.Missing" };
+        data.Parameters["Count"] = 7;
+
+        NodeParameterBinder.SaveToData(new BindNode(), data, new TestMetadataCatalog());
+
+        Assert.Equal(7, data.Parameters["Count"]);
+    }
+
+    [Fact]
     public void LoadSkipsUnknownKeysKeepsValueTypesOnNullAndSplitsTextLists()
     {
         var node = new BindNode { Count = 5 };

@@ -200,8 +200,8 @@ public abstract class FlowNodeBase : IFlowNode
        }
 
        var rounded = Math.Round(converted);
-       // Values within 1e-9 of a whole number are accepted, so 2.9999999999 gives 3.
-       if (Math.Abs(converted - rounded) > 1e-9)
+       // Values within 1e-9 of a whole number are accepted, so 2.9999999999 gives 3; NaN is not.
+       if (double.IsNaN(converted) || Math.Abs(converted - rounded) > 1e-9)
        {
             return (fallback, $"{label}必须为整数: {converted.ToString(CultureInfo.InvariantCulture)}");
        }

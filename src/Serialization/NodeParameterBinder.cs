@@ -92,14 +92,14 @@ public static class NodeParameterBinder
     /// </summary>
     public static void SaveToData(IFlowNode node, FlowNodeData data, INodeMetadataCatalog catalog)
     {
-        // Cleared first so parameters no longer declared by the descriptor do not survive a save.
-        data.Parameters.Clear();
-
         var descriptor = catalog.GetByNodeType(node.NodeType);
         if (descriptor == null)
         {
             return;
         }
+
+        // Cleared first so parameters no longer declared by the descriptor do not survive a save.
+        data.Parameters.Clear();
 
         foreach (var p in descriptor.Parameters)
         {

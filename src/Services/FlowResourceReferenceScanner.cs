@@ -234,6 +234,13 @@ public sealed class FlowResourceReferenceScanner
                 return RebindJObject(jObject, replacements, visited);
             case JArray jArray:
                 return RebindJArray(jArray, replacements, visited);
+            case JValue { Value: string json }:
+                // A string JValue may hold serialized JSON, as in ScanValue; rewritten text comes
+                // back as a new JValue for the container to store.
+                if (!RebindJsonString(json, replacements, out var reboundJson))
+                    return false;
+                rebound = new JValue(reboundJson);
+                return true;
             case string text:
                 // A rewritten string comes back as a new string, which the caller must store; the
                 // original text is left untouched.
