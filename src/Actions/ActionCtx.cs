@@ -13,9 +13,8 @@ public sealed record ActionCtx(OperationHandle Operation)
     public bool TryGetPointRevision(Guid pointId, out Guid revisionId)
     {
         // A missing delegate and a delegate returning Guid.Empty both count as unresolved.
-        var resolved = PointRevision?.Invoke(pointId) ?? Guid.Empty;
-        revisionId = resolved;
         // revisionId is always assigned, as Guid.Empty when resolution fails.
-        return resolved != Guid.Empty;
+        revisionId = PointRevision?.Invoke(pointId) ?? Guid.Empty;
+        return revisionId != Guid.Empty;
     }
 }

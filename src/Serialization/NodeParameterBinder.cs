@@ -103,9 +103,8 @@ public static class NodeParameterBinder
 
         foreach (var p in descriptor.Parameters)
         {
-            var v = p.Property.GetValue(node);
             // The raw CLR value is stored as is; JSON shaping happens later through the converter.
-            data.Parameters[p.Name] = v;
+            data.Parameters[p.Name] = p.Property.GetValue(node);
         }
     }
 

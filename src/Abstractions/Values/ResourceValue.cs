@@ -64,8 +64,7 @@ public sealed class ResourceValue : ParamValue
     /// </summary>
     public string ResolveNameOrDisplay(IFlowContext context)
     {
-        var name = context.ResolveVariableName(Ref);
-        return name ?? Ref.ToString();
+        return context.ResolveVariableName(Ref) ?? Ref.ToString();
     }
 }
 
