@@ -62,8 +62,8 @@ public sealed class FlowResourceReferenceScanner
             // the live key collection would invalidate it.
             foreach (var key in node.Parameters.Keys.ToArray())
             {
-                var wasVisited = new HashSet<object>(ReferenceEqualityComparer.Instance);
-                if (RebindValue(node.Parameters[key], replacements, wasVisited, out var rebound))
+                var visited = new HashSet<object>(ReferenceEqualityComparer.Instance);
+                if (RebindValue(node.Parameters[key], replacements, visited, out var rebound))
                 {
                     node.Parameters[key] = rebound;
                     changedCount++;
@@ -491,7 +491,7 @@ public sealed class FlowResourceReferenceScanner
             || type == typeof(Guid);
     }
 
-    public IReadOnlyList<FlowResourceReferenceScanItem> FindMissingExternalReferences(FlowDef flow, BRAVANIA.Core.Resources.IResourceCatalog catalog)
+    public IReadOnlyList<FlowResourceReferenceScanItem> FindMissingExternalReferences(FlowDef flow, IResourceCatalog catalog)
     {
         if (flow == null)
             throw new ArgumentNullException(nameof(flow));
@@ -510,8 +510,8 @@ public sealed class FlowResourceReferenceScanner
             if (!catalog.Exists(in resource))
             {
                 // Each missing reference appears once, with all its locations in scan order.
-                if (map.TryGetValue(item.Resource, out var exist))
-                    exist.Locations.Add(item.Location);
+                if (map.TryGetValue(item.Resource, out var existing))
+                    existing.Locations.Add(item.Location);
                 else
                     map.Add(item.Resource, new FlowResourceReferenceScanItem(item.Resource, new List<string> { item.Location }));
             }
