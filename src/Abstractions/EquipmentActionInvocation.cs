@@ -52,7 +52,7 @@ public static class EquipmentActionInvocation
     {
         // Guid.Empty means "no frozen revision": returned when the context variable is absent or
         // the snapshot lacks pointId.
-        return context.GetVariable<ProductionStartContext>("ProductionStartContext")
+        return context.GetVariable<ProductionStartContext>(ProductionFlowInputKeys.StartContext)
             ?.ProcessStart.Binding.PointRevisionSnapshot.TryGetValue(pointId, out var revision) == true
             ? revision
             : Guid.Empty;
